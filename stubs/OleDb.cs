@@ -54,10 +54,11 @@ namespace System.Data.OleDb
         public void Open()
         {
             DbConnectionStringBuilder access = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
+            // SQLite opens the file itself, so the program's Windows separators are mapped here.
             // Without pooling, Close lets go of the file, so a template copied over it is read anew.
             SqliteConnectionStringBuilder builder = new SqliteConnectionStringBuilder
             {
-                DataSource = (string)access["Data Source"],
+                DataSource = ((string)access["Data Source"]).Replace('\\', Path.DirectorySeparatorChar),
                 Mode = SqliteOpenMode.ReadWrite,
                 Pooling = false
             };
