@@ -232,7 +232,7 @@ namespace VISSIMConvertor
 
                             // Reading stops at the first '$' line other than $VISION. Lines
                             // starting with '*' and any other lines before it are skipped.
-                            while ((line = sr.ReadLine()) != null && !_shouldStop && !intitedAsFound)
+                            while (!intitedAsFound && (line = sr.ReadLine()) != null && !_shouldStop)
                             {
                                 switch (line.Substring(0, 1))
                                 {
