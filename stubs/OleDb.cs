@@ -173,7 +173,9 @@ namespace System.Data.OleDb
         /// <summary>
         /// The Text driver: the file's first line names the columns, each other line is a row,
         /// split on the delimiter that schema.ini in the same folder gives the file (a comma when
-        /// none). SELECT INTO creates the table first; INSERT INTO appends to it.
+        /// none). SELECT INTO creates the table first, its columns NUMERIC so that numbers are
+        /// stored as numbers and other text as text, as the driver's type guess does; INSERT INTO
+        /// appends to it.
         /// </summary>
         private int ImportText(string table, string folder, string file, bool create)
         {
