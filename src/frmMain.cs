@@ -82,6 +82,8 @@ namespace VISSIMConvertor
                         lngfileResult += line.Length;
                         // Update progress bar
                         UpdateProgressBar(lngfileResult, lngfileLength);
+                        if (line.Length == 0)
+                            continue;
                         switch (line.Substring(0, 1))
                         {
                             case "*":
@@ -230,10 +232,12 @@ namespace VISSIMConvertor
                         if (!hasReadingError)
                         {
 
-                            // Reading stops at the first '$' line other than $VISION. Lines
-                            // starting with '*' and any other lines before it are skipped.
+                            // Reading stops at the first '$' line other than $VISION. Blank lines,
+                            // lines starting with '*' and any other lines before it are skipped.
                             while (!intitedAsFound && (line = sr.ReadLine()) != null && !_shouldStop)
                             {
+                                if (line.Length == 0)
+                                    continue;
                                 switch (line.Substring(0, 1))
                                 {
                                     case "*":

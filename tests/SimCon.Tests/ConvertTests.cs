@@ -69,7 +69,8 @@ namespace SimCon.Tests
             {
                 Write(folder, "run one.fzp", Header + "0.10;1;1;50.25\n0.20;1;1;51.00\n0.20;2;3;30.5\n"),
                 Write(folder, "noVision.fzp", "* no first line\n$VEHICLE:SIMSEC;NO\n1;1\n"),
-                Write(folder, "run2.fzp", Header + "0.30;3;2;12\n0.40;3;2;13\n"),
+                // A blank line before the header is skipped like a comment.
+                Write(folder, "run2.fzp", Header.Replace("* ", "\n* ") + "0.30;3;2;12\n0.40;3;2;13\n"),
                 Write(folder, "noHeader.fzp", "$VISION\n* no header\n1;1\n")
             };
             using (frmMain form = new frmMain())
