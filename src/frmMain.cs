@@ -347,13 +347,14 @@ namespace VISSIMConvertor
         }
 
         /// <summary>
-        /// Deletes any existing file with the CSV's name, then writes a schema.ini whose section
-        /// header must equal that CSV file name.
+        /// Deletes any existing file with the CSV's name in the schema's folder, then writes a
+        /// schema.ini whose section header must equal that CSV file name.
         /// </summary>
         static void CreateSchema(string strSchemaFilePath,string strCurFileName)
         {
-            if (File.Exists(strCurFileName))
-                File.Delete(strCurFileName);
+            string strCsvFilePath = Path.Combine(Path.GetDirectoryName(strSchemaFilePath), strCurFileName);
+            if (File.Exists(strCsvFilePath))
+                File.Delete(strCsvFilePath);
             // Delimiter 
             using (StreamWriter writer = File.CreateText(strSchemaFilePath))
             {
