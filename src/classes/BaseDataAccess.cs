@@ -128,6 +128,7 @@ namespace VISSIMConvertor.classes
         {
             if (this.hasInitiatedBulckInsert && (Bulkcomand.Connection.State != System.Data.ConnectionState.Closed))
             {
+                Bulkcomand.Connection.Close();
                 Bulkcomand.Dispose();
             }
         }
@@ -193,8 +194,14 @@ namespace VISSIMConvertor.classes
             sc.CommandText = SqlQueryString;
 
             sc.Connection.Open();
-            sc.ExecuteNonQuery();
-            sc.Connection.Close();
+            try
+            {
+                sc.ExecuteNonQuery();
+            }
+            finally
+            {
+                sc.Connection.Close();
+            }
 
         }
 
@@ -207,8 +214,14 @@ namespace VISSIMConvertor.classes
             sc.CommandText = SqlQueryString;
 
             sc.Connection.Open();
-            sc.ExecuteNonQuery();
-            sc.Connection.Close();
+            try
+            {
+                sc.ExecuteNonQuery();
+            }
+            finally
+            {
+                sc.Connection.Close();
+            }
         }
 
         public System.Data.DataTable GetQuery(String SqlQueryString, RalnerixParameterContainer OleParameters, String SrcTable = "")
@@ -250,7 +263,9 @@ namespace VISSIMConvertor.classes
             
             // The restriction slots are catalog, schema, table name and table type; only the type
             // is set, so only entries of type TABLE are listed.
-            return sc.Connection.GetSchema("tables", new string[] { null, null, null, "TABLE" }); 
+            System.Data.DataTable tables = sc.Connection.GetSchema("tables", new string[] { null, null, null, "TABLE" });
+            sc.Connection.Close();
+            return tables;
 
         }
 
