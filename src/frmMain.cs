@@ -152,7 +152,6 @@ namespace VISSIMConvertor
                     if (_shouldStop)
                         break;
                     string strCurFileName = Path.GetFileName(intputFile);
-                    string cDir = Path.GetDirectoryName(intputFile);
                     //----------------------------------------------1. create the csv file
                     csvFile = Path.GetFileNameWithoutExtension(intputFile).Replace(" ", String.Empty).Replace("]", String.Empty) + ".csv";
                     string intputFilecsv = strTempFolder + "\\" + csvFile;
@@ -367,7 +366,7 @@ namespace VISSIMConvertor
         {
             // Percentage of the file read, for example 250 of 1000 characters gives 25. The value
             // is capped at 100.
-            int intNewBarPosition = (int)(((decimal)currentPosition / (decimal)length) * 100);
+            int intNewBarPosition = (int)(((decimal)currentPosition / length) * 100);
             if (intNewBarPosition > 100)
                 intNewBarPosition = 100;
             this.Invoke(new MethodInvoker(delegate
