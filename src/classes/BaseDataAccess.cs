@@ -54,8 +54,6 @@ namespace VISSIMConvertor.classes
             String sql = "INSERT INTO [" + TblName + "] (";
             String valuestr = " VALUES (";
 
-            String Sql;
-
             // OleDb binds parameters by position, so the placeholder order here matches the order
             // the parameters are added to the command.
             foreach (OleDbParameter dp in OleParameters.Parameters)
@@ -72,9 +70,7 @@ namespace VISSIMConvertor.classes
             sql = sql + ")";
             valuestr = valuestr + ")";
 
-            Sql = sql + valuestr;
-
-            this.ExecuteNonQuery(Sql, OleParameters);
+            this.ExecuteNonQuery(sql + valuestr, OleParameters);
         }
 
         public bool hasInitiatedBulckInsert;
@@ -91,8 +87,6 @@ namespace VISSIMConvertor.classes
             String sql = "INSERT INTO [" + TblName + "] (";
             String valuestr = " VALUES (";
 
-            String Sql;
-
             foreach (OleDbParameter dp in SQLParas.Parameters)
             {
                 sql = sql + "[" + dp.SourceColumn + "],";
@@ -103,9 +97,7 @@ namespace VISSIMConvertor.classes
             sql = sql + ")";
             valuestr = valuestr + ")";
 
-            Sql = sql + valuestr;
-
-            Bulkcomand.CommandText = Sql;
+            Bulkcomand.CommandText = sql + valuestr;
 
         }
 
@@ -393,9 +385,7 @@ namespace VISSIMConvertor.classes
         public string randomtableName()
         {
             
-            string str = "R";
-
-            return str + (this.intRandomTblNumber++).ToString();
+            return "R" + (this.intRandomTblNumber++).ToString();
         }
 
     }
